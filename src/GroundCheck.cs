@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Tracks whether this body touches the tagged ground and fires groundEvent on each landing and
+/// takeoff.
+/// </summary>
+public class GroundCheck : MonoBehaviour
+{
+    public bool isFlying;
+    public string groundTag;
+
+    public delegate void GroundChanged();
+
+    /// <summary>
+    /// Subscribers must read isFlying to tell a landing from a takeoff.
+    /// </summary>
+    public event GroundChanged groundEvent;
+
+    void OnCollisionEnter(Collision col)
+    {
+        if (col.gameObject.tag.Equals(groundTag))
+        {
+            // isFlying is set before the event fires, so handlers see the new state.
+            isFlying = false;
+            if (groundEvent != null)
+            {
+                groundEvent();
+            }
+        }
+    }
+
+    void OnCollisionExit(Collision col)
+    {
+        if (col.gameObject.tag.Equals(groundTag))
+        {
+            isFlying = true;
+            if (groundEvent != null)
+            {
+                groundEvent();
+            }
+        }
+    }
+}
