@@ -18,11 +18,11 @@ public class CameraControl  : MonoBehaviour {
 	{
 		if(Input.GetKeyDown("mouse 1"))
 		{
-			(gameObject.GetComponent("MouseLook") as MonoBehaviour).enabled = true;
+			(gameObject.GetComponent("CameraLook") as MonoBehaviour).enabled = true;
 		}
 		if(Input.GetKeyUp("mouse 1"))
 		{
-			(gameObject.GetComponent("MouseLook") as MonoBehaviour).enabled = false;
+			(gameObject.GetComponent("CameraLook") as MonoBehaviour).enabled = false;
 		}
 		if (Input.GetKeyDown("mouse 0"))
 		{

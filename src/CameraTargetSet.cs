@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class CameraTargetSet : MonoBehaviour {
 
-	public MenuSmoothCamera MainCamera;
+	public CameraControl MainCamera;
 	public Transform Target;
 	public float Speed;
 	public bool ExtraNear;

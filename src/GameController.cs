@@ -18,7 +18,7 @@ public class GameController : MonoBehaviour {
 
 	private void LoadMenu()
 	{
-		Application.LoadLevel("Menu");
+		Application.LoadLevel("HomeScene");
 	}
 
 	private void Update()

@@ -2,7 +2,7 @@ using UnityEngine;
 /// <summary>
 /// Drives two hinge motors: input flags set by other code are turned into arm bends.
 /// </summary>
-public class LeftPlayer : MonoBehaviour
+public class LeftPlayer : Controls
 {
     public bool Press = false;
     [SerializeField]
@@ -17,8 +17,6 @@ public class LeftPlayer : MonoBehaviour
     [SerializeField]
     float force;
     bool canJump;
-    public bool punch ;
-    public bool leave ;
     SoftJointLimit sl = new SoftJointLimit();
     float limitLeg = 80;
     float limitFoot = 30;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class RightPlayer : MonoBehaviour
+public class RightPlayer : Controls
 {
 	public bool Press;
 	[SerializeField]
@@ -18,8 +18,6 @@ public class RightPlayer : MonoBehaviour
 	private float limitFoot = 30;
 
 	public bool isPlayer1;
-	public bool punch;
-	public bool leave;
 	float timeCheck;
 	bool isWaiting = false;
 	bool isSitting = false;

@@ -12,6 +12,7 @@ using UnityEngine;
 		// The local pose at Start is the rest pose this object is pulled back toward.
 		pos = transform.localPosition;
 		rot = transform.localRotation;
+		started = true;
 	}
 
 	private void FixedUpdate()
