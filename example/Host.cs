@@ -85,9 +85,10 @@ public static class Host
 		int count = arg == null ? 0 : 1;
 		foreach (Component c in go.GetComponents<Component>())
 		{
-			MethodInfo m = c.GetType().GetMethods(all).FirstOrDefault(x => x.Name == method && x.GetParameters().Length == count);
+			MethodInfo m = c.GetType().GetMethods(all).FirstOrDefault(x => x.Name == method && x.GetParameters().Count(p => !p.IsOptional) <= count && x.GetParameters().Length >= count);
 			if (m == null) continue;
-			object[] args = count == 0 ? new object[0] : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
+			// Parameters past the argument take their defaults.
+			object[] args = m.GetParameters().Select((p, i) => i < count ? Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture) : p.DefaultValue).ToArray();
 			try
 			{
 				object result = m.Invoke(m.IsStatic ? null : c, args);

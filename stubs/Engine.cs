@@ -217,7 +217,7 @@ namespace UnityEngine
 			if (obj == null) return;
 			obj.destroyed = true;
 			GameObject go = obj as GameObject;
-			if (go == null) { ((Component)obj).gameObject.components.Remove((Component)obj); return; }
+			if (ReferenceEquals(go, null)) { ((Component)obj).gameObject.components.Remove((Component)obj); return; }
 			foreach (Transform child in go.transform.children.ToArray()) Destroy(child.gameObject);
 			foreach (Component c in go.components) c.destroyed = true;
 			go.transform.parent = null;
