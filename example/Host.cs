@@ -53,7 +53,7 @@ public static class Host
 				default: Console.WriteLine("unknown command: " + w[0]); return true;
 			}
 		}
-		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is MissingMethodException)
+		catch (Exception e)
 		{
 			Console.WriteLine("cannot do '" + line + "': " + e.Message);
 			return true;
@@ -104,7 +104,7 @@ public static class Host
 		throw new MissingMethodException("no " + method + " on " + go.name);
 	}
 
-	/// <summary>Prints the scene's active objects as a tree, with each Text's text.</summary>
+	/// <summary>Prints the scene's active objects as a tree, with each Text's text, an Image that is off or part filled, and a moving body's velocity.</summary>
 	public static void Show()
 	{
 		Console.WriteLine("[" + Application.loadedLevelName + "]");
@@ -116,7 +116,9 @@ public static class Host
 		if (!go.activeSelf) return;
 		Text text = go.GetComponent<Text>();
 		Image image = go.GetComponent<Image>();
-		Console.WriteLine(indent + go.name + (text != null ? " \"" + text.text + "\"" : "") + (image != null && !image.enabled ? " (off)" : ""));
+		Rigidbody body = go.GetComponent<Rigidbody>();
+		Console.WriteLine(indent + go.name + (text != null ? " \"" + text.text + "\"" : "") + (image != null && !image.enabled ? " (off)" : "")
+			+ (image != null && image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("F2") : "") + (body != null && body.velocity.magnitude > 0 ? " velocity " + body.velocity : ""));
 		for (int i = 0; i < go.transform.childCount; i++) Show(go.transform.GetChild(i).gameObject, indent + "  ");
 	}
 }

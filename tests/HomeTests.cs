@@ -167,7 +167,7 @@ public class HomeTests
 		Assert.Equal(0, GlobalValues.Get_Areena_Lock(arena));
 		Home.RewardVideoAd();
 		Play.Run("click HomeScript agreeToArenaCoinPanel");
-		Assert.Equal(price + 49 - price, GlobalValues.totallCoins);
+		Assert.Equal(49, GlobalValues.totallCoins);
 		Assert.Equal("VSMode", SceneManager.GetActiveScene().name);
 		Assert.Equal(arena, GlobalValues.arena_number);
 		Assert.True(GlobalValues.doubleModeWorking);
