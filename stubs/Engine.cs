@@ -51,7 +51,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray()) Destroy(go);
-			objects.Clear(); invokes.Clear(); coroutines.Clear(); ignored.Clear(); toAwake.Clear(); Exceptions.Clear();
+			invokes.Clear(); coroutines.Clear(); ignored.Clear(); toAwake.Clear(); Exceptions.Clear();
 			Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0; fixedTime = 0; frame = 0;
 			Input.Clear();
 			activeScene = pendingScene = -1;
@@ -131,7 +131,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in objects.ToArray())
 				foreach (Component c in go.components.ToArray())
-					if (c is MonoBehaviour b && !b.destroyed && b.enabled && go.activeInHierarchy && go.inScene) yield return b;
+					if (c is MonoBehaviour b && !b.destroyed && b.enabled && go.activeInHierarchy) yield return b;
 		}
 
 		static void Each(string name) { foreach (MonoBehaviour b in Live()) if (b.started) Call(b, name); }
@@ -232,10 +232,9 @@ namespace UnityEngine
 			Rigidbody ra = a.GetComponent<Rigidbody>(), rb = b.GetComponent<Rigidbody>();
 			Vector3 relative = (ra != null ? ra.velocity : Vector3.zero) - (rb != null ? rb.velocity : Vector3.zero);
 			string message = enter ? "OnCollisionEnter" : "OnCollisionExit";
-			foreach (MonoBehaviour m in a.GetComponents<MonoBehaviour>().Where(m => m.enabled && a.activeInHierarchy))
-				Call(m, message, new Collision(b, relative));
-			foreach (MonoBehaviour m in b.GetComponents<MonoBehaviour>().Where(m => m.enabled && b.activeInHierarchy))
-				Call(m, message, new Collision(a, relative));
+			foreach ((GameObject self, GameObject other) in new[] { (a, b), (b, a) })
+				foreach (MonoBehaviour m in self.GetComponents<MonoBehaviour>().Where(m => m.enabled && self.activeInHierarchy))
+					Call(m, message, new Collision(other, relative));
 		}
 	}
 
