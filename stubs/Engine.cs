@@ -29,8 +29,6 @@ namespace UnityEngine
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 		/// <summary>Set by Application.Quit: the host ends.</summary>
 		public static bool QuitRequested;
-		/// <summary>The last address Application.OpenURL opened.</summary>
-		public static string LastUrl;
 
 		public static IEnumerable<GameObject> Objects { get { return objects.Where(o => !o.destroyed).ToArray(); } }
 
@@ -55,7 +53,7 @@ namespace UnityEngine
 			Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0; fixedTime = 0; frame = 0;
 			Input.Clear();
 			activeScene = pendingScene = -1;
-			QuitRequested = false; LastUrl = null;
+			QuitRequested = false;
 			PlayerPrefs.Load();
 			Social.SignOut();
 		}

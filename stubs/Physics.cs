@@ -80,7 +80,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; private set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
 		public Vector3 relativeVelocity { get; private set; }
 		public Vector3 impactForceSum { get { return relativeVelocity; } }
 		internal Collision(GameObject other, Vector3 relative) { gameObject = other; relativeVelocity = relative; }
@@ -96,7 +95,6 @@ namespace UnityEngine
 	public struct JointMotor
 	{
 		public float targetVelocity, force;
-		public bool freeSpin;
 	}
 
 	public struct SoftJointLimit

@@ -29,7 +29,6 @@ namespace UnityEngine
 
 		public static void OpenURL(string url)
 		{
-			Engine.LastUrl = url;
 			Console.WriteLine("OpenURL " + url);
 		}
 
@@ -149,18 +148,8 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public Material sharedMaterial;
-		Material own;
-
-		// As in Unity, reading material gives this renderer its own copy.
-		public Material material
-		{
-			get
-			{
-				if (own == null) own = new Material { name = sharedMaterial != null ? sharedMaterial.name : "Default", color = sharedMaterial != null ? sharedMaterial.color : Color.white };
-				return own;
-			}
-		}
+		// Each renderer has its own material, as reading .material gives in Unity.
+		public Material material = new Material();
 	}
 
 	public class AudioClip : Object { }

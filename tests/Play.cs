@@ -76,9 +76,9 @@ static class Play
 	}
 
 	/// <summary>From the menu into a match: SingleMode with characters 0 and the CPU's, or VSMode with 0 and 1; arena 0.</summary>
-	public static void ToMatch(bool single, string prefs = null, string packages = null)
+	public static void ToMatch(bool single, string packages = null)
 	{
-		Start(prefs: prefs, packages: packages);
+		Start(packages: packages);
 		if (single) Run("click HomeScript playButton", "click HomeScript SingleMode", "click HomeScript singleModeSelection");
 		else Run("click HomeScript playButton", "click HomeScript VsMode", "click HomeScript doubleModeSecletion 0", "swipe RightPicker 1", "click HomeScript doubleModeSecletion 1");
 		Run("click HomeScript onModeScene", "wait 0.1");
