@@ -104,11 +104,16 @@ public static class Host
 		throw new MissingMethodException("no " + method + " on " + go.name);
 	}
 
-	/// <summary>Prints the scene's active objects as a tree, with each Text's text, an Image that is off or part filled, and a moving body's velocity.</summary>
+	/// <summary>
+	/// Prints the scene's active objects as a tree, with each Text's text, an Image that is off or part
+	/// filled, a moving body's velocity, a camera's place and turn, a turned hinge's angle and a playing
+	/// sound; then the GUI labels drawn.
+	/// </summary>
 	public static void Show()
 	{
 		Console.WriteLine("[" + Application.loadedLevelName + "]");
 		foreach (GameObject go in Engine.Objects.Where(o => o.transform.parent == null)) Show(go, "");
+		foreach (string label in Engine.Labels) Console.WriteLine("GUI \"" + label + "\"");
 	}
 
 	static void Show(GameObject go, string indent)
@@ -117,8 +122,13 @@ public static class Host
 		Text text = go.GetComponent<Text>();
 		Image image = go.GetComponent<Image>();
 		Rigidbody body = go.GetComponent<Rigidbody>();
-		Console.WriteLine(indent + go.name + (text != null ? " \"" + text.text + "\"" : "") + (image != null && !image.enabled ? " (off)" : "")
-			+ (image != null && image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("F2") : "") + (body != null && body.velocity.magnitude > 0 ? " velocity " + body.velocity : ""));
+		string line = indent + go.name + (text != null ? " \"" + text.text + "\"" : "") + (image != null && !image.enabled ? " (off)" : "")
+			+ (image != null && image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("F2") : "") + (body != null && body.velocity.magnitude > 0 ? " velocity " + body.velocity : "")
+			+ (go.GetComponent<Camera>() != null ? " camera at " + go.transform.position + " turned " + go.transform.eulerAngles : "");
+		foreach (HingeJoint joint in go.GetComponents<HingeJoint>().Where(j => j.angle != 0)) line += " hinge " + joint.angle.ToString("F1");
+		foreach (AudioSource audio in go.GetComponents<AudioSource>().Where(a => a.isPlaying))
+			line += " playing " + audio.clip?.name + " volume " + audio.volume.ToString("F2") + (audio.loop ? " loop" : "") + (audio.mute ? " muted" : "");
+		Console.WriteLine(line);
 		for (int i = 0; i < go.transform.childCount; i++) Show(go.transform.GetChild(i).gameObject, indent + "  ");
 	}
 }

@@ -64,6 +64,14 @@ public class PlayerControl : MonoBehaviour {
 		}
 	}
 
+	private void OnGUI()
+	{
+		if(showMessage)
+		{
+			GUI.Label(new Rect(10, 10, 200, 30), messageText);
+		}
+	}
+
 	/// <summary>
 	/// Keys only raise flags. Boxer applies the punch in its own Update, spending the stored force.
 	/// </summary>

@@ -103,7 +103,7 @@ public class SoundManager : MonoBehaviour
 
 	/// <summary>
 	/// Stored as 1 or 0 under "sound", on by default. Setting it mutes or unmutes every AudioSource
-	/// on this object.
+	/// on this object, and turning it on starts the music if it isn't playing.
 	/// </summary>
 	public bool isSound
 	{
@@ -119,6 +119,7 @@ public class SoundManager : MonoBehaviour
 			PlayerPrefs.SetInt("sound", val);
 
 			SetAllAudioSources(!value);
+			PlayBackgroundMusic();
 		}
 	}
 

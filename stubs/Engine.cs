@@ -27,6 +27,8 @@ namespace UnityEngine
 
 		/// <summary>Exceptions thrown by the game's scripts; each is logged and the frame goes on, as in Unity.</summary>
 		public static readonly List<Exception> Exceptions = new List<Exception>();
+		/// <summary>The GUI labels drawn in the last frame.</summary>
+		public static readonly List<string> Labels = new List<string>();
 		/// <summary>Set by Application.Quit: the host ends.</summary>
 		public static bool QuitRequested;
 
@@ -49,7 +51,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray()) Destroy(go);
-			invokes.Clear(); coroutines.Clear(); ignored.Clear(); toAwake.Clear(); Exceptions.Clear();
+			invokes.Clear(); coroutines.Clear(); ignored.Clear(); toAwake.Clear(); Exceptions.Clear(); Labels.Clear();
 			Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0; fixedTime = 0; frame = 0;
 			Input.Clear();
 			activeScene = pendingScene = -1;
@@ -170,6 +172,8 @@ namespace UnityEngine
 				if (frame >= c.resumeFrame && Time.time >= c.resumeTime && !Step(c)) coroutines.Remove(c);
 			}
 			Each("LateUpdate");
+			Labels.Clear();
+			Each("OnGUI");
 			Input.EndFrame();
 			LoadPending();
 		}

@@ -1,5 +1,20 @@
-// Stand-in for Unity UI (UnityEngine.UI: Text, Image) and Unity UI Extensions'
-// HorizontalScrollSnap: no drawing; the host reads the texts and sets the snap's page.
+// Stand-in for Unity UI (UnityEngine.UI: Text, Image), the immediate-mode GUI's Label and Unity UI
+// Extensions' HorizontalScrollSnap: no drawing; the host reads the texts and labels and sets the
+// snap's page.
+namespace UnityEngine
+{
+	public struct Rect
+	{
+		public Rect(float x, float y, float width, float height) { }
+	}
+
+	public static class GUI
+	{
+		/// <summary>Kept in Engine.Labels, the labels drawn in the last frame's OnGUI calls.</summary>
+		public static void Label(Rect position, string text) { Engine.Labels.Add(text); }
+	}
+}
+
 namespace UnityEngine.UI
 {
 	public class Text : Behaviour

@@ -58,8 +58,7 @@ public class BoxingTests
 		Play.Start("Boxing");
 		Assert.Equal(1, PlayerPrefs.GetInt("Losses"));
 		Play.Run("wait 2.3", "touch Boxer/Head Ring", "touch Opponent/Head Ring");
-		Assert.Equal("You Lose.", Play.Field(Play.Get<PlayerControl>("Boxer"), "messageText"));
-		Assert.Null(Play.Field(Play.Get<PlayerControl>("Opponent"), "messageText"));
+		Assert.EndsWith("\nGUI \"You Lose.\"\n", Play.Run("show"));
 		Play.Run("wait 2.9");
 		Assert.Equal("Boxing", SceneManager.GetActiveScene().name);
 		Play.Run("wait 0.7");
@@ -73,7 +72,7 @@ public class BoxingTests
 	{
 		Play.Start("Boxing");
 		Play.Run("touch Opponent/Head Ring");
-		Assert.Equal("You Win!", Play.Field(Play.Get<PlayerControl>("Opponent"), "messageText"));
+		Assert.EndsWith("\nGUI \"You Win!\"\n", Play.Run("show"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Wins"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Losses"));
 	}

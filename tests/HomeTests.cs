@@ -210,6 +210,7 @@ public class HomeTests
 		Assert.True(Play.Shown("notvolume"));
 		Play.Run("click HomeScript Soundchanger");
 		Assert.False(Play.Get<AudioSource>("Sound").mute);
+		Assert.Contains("Sound playing music volume 0.20 loop\n", Play.Run("show"));
 		Assert.False(Play.Shown("notvolume"));
 	}
 

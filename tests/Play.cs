@@ -70,11 +70,6 @@ static class Play
 
 	public static bool Shown(string path) { return Host.Find(path).activeInHierarchy; }
 
-	public static object Field(object target, string name)
-	{
-		return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-	}
-
 	/// <summary>From the menu into a match: SingleMode with characters 0 and the CPU's, or VSMode with 0 and 1; arena 0.</summary>
 	public static void ToMatch(bool single, string packages = null)
 	{
