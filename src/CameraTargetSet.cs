@@ -12,10 +12,14 @@ public class CameraTargetSet : MonoBehaviour {
 
 	public void FixedUpdate()
 	{
-		// The countdown fires once, when it drops below zero. A Timed of exactly 0 never fires.
+		// The countdown fires once, when it runs out. A Timed that starts at 0 never fires.
 		if(Timed > 0)
 		{
 			Timed -= Time.fixedDeltaTime;
+			if(Timed == 0)
+			{
+				Timed = -1;
+			}
 		}
 		if(Timed < 0 && !TimedSet)
 		{

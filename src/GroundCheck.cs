@@ -2,12 +2,13 @@ using UnityEngine;
 
 /// <summary>
 /// Tracks whether this body touches the tagged ground and fires groundEvent on each landing and
-/// takeoff.
+/// on the takeoff from the last ground it touched.
 /// </summary>
 public class GroundCheck : MonoBehaviour
 {
     public bool isFlying;
     public string groundTag;
+    int grounds;
 
     public delegate void GroundChanged();
 
@@ -20,6 +21,7 @@ public class GroundCheck : MonoBehaviour
     {
         if (col.gameObject.tag.Equals(groundTag))
         {
+            grounds++;
             // isFlying is set before the event fires, so handlers see the new state.
             isFlying = false;
             if (groundEvent != null)
@@ -31,7 +33,7 @@ public class GroundCheck : MonoBehaviour
 
     void OnCollisionExit(Collision col)
     {
-        if (col.gameObject.tag.Equals(groundTag))
+        if (col.gameObject.tag.Equals(groundTag) && --grounds == 0)
         {
             isFlying = true;
             if (groundEvent != null)

@@ -265,15 +265,18 @@ public class HomeScript : MonoBehaviour
         removeAds_Panel.SetActive(true);
     }
     /// <summary>
-    /// The handler is subscribed only when an ad will actually be shown; rewardedEvent unsubscribes
-    /// itself so repeated presses do not stack rewards.
+    /// The handler is subscribed only when an ad will actually be shown, and taken off again if it
+    /// fails to show; rewardedEvent unsubscribes itself so repeated presses do not stack rewards.
     /// </summary>
     public void watchVideoAd()
     {
         if (Ads_Script.current.canShowRewardedVideoAd())
         {
             GoogleMobileAdsDemoScript.VideoDone += rewardedEvent;
-            Ads_Script.current.ShowRewardedVideoAd();
+            if (!Ads_Script.current.ShowRewardedVideoAd())
+            {
+                GoogleMobileAdsDemoScript.VideoDone -= rewardedEvent;
+            }
         }
         else
         {
@@ -421,8 +424,9 @@ public class HomeScript : MonoBehaviour
         {
             
             // The player index is stored before the lock check, so a locked pick is remembered
-            // even if it is never confirmed.
+            // even if it is never confirmed; the side's tick stays off until it is.
             GlobalValues.Left_Player_index = left._currentPage;
+            tick1.enabled = false;
             GlobalValues.pageCounter = left._currentPage;
             Debug.Log("pageCounter" + GlobalValues.pageCounter);
 
@@ -482,6 +486,7 @@ public class HomeScript : MonoBehaviour
         {
             
             GlobalValues.Right_player_index = right._currentPage;
+            tick2.enabled = false;
             GlobalValues.pageCounter = right._currentPage;
             Debug.Log("pageCounter" + GlobalValues.pageCounter);
 
@@ -492,7 +497,7 @@ public class HomeScript : MonoBehaviour
                     Debug.Log("pageCounter ==2" + GlobalValues.rateUs);
                     if (GlobalValues.rateUs == 1)
                     {
-                        hideCoinsComponentL[GlobalValues.pageCounter].SetActive(false);
+                        hideCoinsComponentR[GlobalValues.pageCounter].SetActive(false);
                         tick2.enabled = true;
                     }
                     else
@@ -552,7 +557,7 @@ public class HomeScript : MonoBehaviour
 
     /// <summary>
     /// Arena 0 is free; arena 1 needs a share; arenas 2 to 4 need a coin unlock. Any other page
-    /// plays without checks or setting arena_number.
+    /// plays without checks.
     /// </summary>
     public void onModeScene()
     {
@@ -625,6 +630,7 @@ public class HomeScript : MonoBehaviour
         }
         else
         {
+            GlobalValues.arena_number = arenaSelection.CurrentPage;
             playArena();
         }
     }
@@ -852,7 +858,10 @@ public class HomeScript : MonoBehaviour
         if (Ads_Script.current.canShowRewardedVideoAd())
         {
             GoogleMobileAdsDemoScript.VideoDone += rewardedEvent;
-            Ads_Script.current.ShowRewardedVideoAd();
+            if (!Ads_Script.current.ShowRewardedVideoAd())
+            {
+                GoogleMobileAdsDemoScript.VideoDone -= rewardedEvent;
+            }
         }
         else
         {

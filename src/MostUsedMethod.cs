@@ -283,8 +283,8 @@ public class MostUsedMethod : MonoBehaviour
 
 		WWW loadedImage = new WWW("file://" + path);
 
-		// Yielding a bool resumes after one frame, whatever isDone holds.
-		yield return !loadedImage.isDone;
+		// Yielding the WWW resumes once the load is done.
+		yield return loadedImage;
 
 		// If the file is missing or empty, only text is shared.
 		if (loadedImage.bytes.Length > 0)
@@ -475,7 +475,7 @@ public class MostUsedMethod : MonoBehaviour
 
 				intentObject.Call<AndroidJavaObject>(
 					"setType",
-					"image/jpeg"
+					"text/plain"
 				);
 
 				AndroidJavaClass unity = new AndroidJavaClass(
@@ -524,7 +524,7 @@ public class MostUsedMethod : MonoBehaviour
 
 				intentObject.Call<AndroidJavaObject>(
 					"setType",
-					"image/jpeg"
+					"text/plain"
 				);
 
 				AndroidJavaClass unity = new AndroidJavaClass(

@@ -346,6 +346,7 @@ public class Punch : MonoBehaviour
 			{
 				watchVideoEnable = true;
 				Debug.Log("Sorry! cannot show advertisement at this time");
+				videoAdWatched(false);
 			}
 		}
 
@@ -353,6 +354,7 @@ public class Punch : MonoBehaviour
 		{
 			watchVideoEnable = true;
 			Debug.Log("Sorry! no advertisement available at this time");
+			cancelAd();
 		}
 	}
 

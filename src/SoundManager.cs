@@ -139,7 +139,7 @@ public class SoundManager : MonoBehaviour
 		{
 			AudioSource source = AddAudio(AudioFiles[index]);
 
-			if (!loop)
+			if (source.loop != loop)
 			{
 				source.loop = loop;
 			}

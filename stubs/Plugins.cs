@@ -1,6 +1,7 @@
 // Stand-ins for the ad plug-in (Ads_Script, GoogleMobileAdsDemoScript) and the GameAnalytics
 // Unity SDK. The ad stand-in prints each ad; a full-screen ad closes at once (RestartAds false,
-// timeScale 1) and a rewarded video is always there and is played through (VideoDone(true)).
+// timeScale 1) and a rewarded video is played through (VideoDone(true)), unless GAME_REWARDED_VIDEO
+// says there is "none" to show or that it "fails" to show.
 // GameAnalytics logs each event.
 using UnityEngine;
 
@@ -11,10 +12,13 @@ public class Ads_Script : MonoBehaviour
 
 	void Awake() { current = this; }
 
-	public bool canShowRewardedVideoAd() { return true; }
+	static string Video { get { return System.Environment.GetEnvironmentVariable("GAME_REWARDED_VIDEO"); } }
+
+	public bool canShowRewardedVideoAd() { return Video != "none"; }
 
 	public bool ShowRewardedVideoAd()
 	{
+		if (Video == "fails") return false;
 		System.Console.WriteLine("Ad: rewarded video played through");
 		GoogleMobileAdsDemoScript.Done(true);
 		return true;

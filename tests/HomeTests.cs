@@ -88,7 +88,10 @@ public class HomeTests
 	public void M4_BothPickersTickedOpenArenaPanel()
 	{
 		Play.Start();
-		Play.Run("click HomeScript playButton", "click HomeScript VsMode", "swipe LeftPicker 1", "click HomeScript doubleModeSecletion 0");
+		Play.Run("click HomeScript playButton", "click HomeScript VsMode", "click HomeScript doubleModeSecletion 0",
+			"swipe LeftPicker 5", "click HomeScript doubleModeSecletion 0", "click HomeScript cancelCoinPanel");
+		Assert.False(Home.tick1.enabled);
+		Play.Run("swipe LeftPicker 1", "click HomeScript doubleModeSecletion 0");
 		Assert.True(Home.tick1.enabled);
 		Assert.False(Play.Shown("selectAerenaPanel"));
 		string output = Play.Run("swipe RightPicker 3", "click HomeScript doubleModeSecletion 1", "click HomeScript agreeToCoinPanel");
@@ -196,6 +199,12 @@ public class HomeTests
 		Assert.Equal("100", Play.Get<Text>("coinsTextCounter").text);
 		Play.Restart();
 		Assert.Equal("100", Play.Get<Text>("coinsTextCounter").text);
+		// A video that fails to show pays nothing, and the next one pays once.
+		System.Environment.SetEnvironmentVariable("GAME_REWARDED_VIDEO", "fails");
+		Play.Run("click HomeScript watchVideoAd");
+		System.Environment.SetEnvironmentVariable("GAME_REWARDED_VIDEO", null);
+		Play.Run("click HomeScript showVideoAds");
+		Assert.Equal("150", Play.Get<Text>("coinsTextCounter").text);
 	}
 
 	[Fact]

@@ -143,12 +143,17 @@ public class MatchTests
 		Assert.False(Play.Shown("watchVidePanel"));
 	}
 
-	[Fact]
-	public void DecliningTheVideoOpensGameOver()
+	// Declined, gone by the time it is tapped, or failing to show: the game is over.
+	[Theory]
+	[InlineData("cancelAd", null)]
+	[InlineData("WatchVideo", "none")]
+	[InlineData("WatchVideo", "fails")]
+	public void DecliningOrMissingTheVideoOpensGameOver(string button, string video)
 	{
 		Play.ToMatch(true);
 		Lose("Player1", 3);
-		Play.Run("click GamePlay cancelAd", "wait 3");
+		System.Environment.SetEnvironmentVariable("GAME_REWARDED_VIDEO", video);
+		Play.Run("click GamePlay " + button, "wait 3");
 		Assert.False(Play.Shown("watchVidePanel"));
 		Assert.True(Play.Shown("GameOverPanel"));
 		Assert.Equal(3, Punch.maxLimit);

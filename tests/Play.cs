@@ -35,6 +35,7 @@ static class Play
 			foreach (var initial in Statics) initial.Key.SetValue(null, initial.Value);
 		}
 		Environment.SetEnvironmentVariable("GAME_INSTALLED_PACKAGES", packages);
+		Environment.SetEnvironmentVariable("GAME_REWARDED_VIDEO", null);
 		Log = new StringWriter();
 		Console.SetError(Log);
 		UnityEngine.Random.InitState(1);

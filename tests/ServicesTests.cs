@@ -40,7 +40,7 @@ public class ServicesTests
 	{
 		Play.Start();
 		string text = Play.Run("click HomeScript shareUs", "wait 0.4");
-		Assert.Contains("type=image/jpeg android.intent.extra.TEXT=This Game is Awsome Play it and make your score best.\\nhttps://play.google.com/store/apps/details?id=com.example.sumo android.intent.extra.SUBJECT=SUBJECT }", text);
+		Assert.Contains("type=text/plain android.intent.extra.TEXT=This Game is Awsome Play it and make your score best.\\nhttps://play.google.com/store/apps/details?id=com.example.sumo android.intent.extra.SUBJECT=SUBJECT }", text);
 		Assert.DoesNotContain("STREAM", text);
 		string shot = Play.Run("click MostUsedMethod shareMethod", "wait 0.4");
 		Match stream = Regex.Match(shot, "android.intent.extra.STREAM=file://(\\S+\\.png)");
