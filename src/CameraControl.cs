@@ -47,7 +47,7 @@ public class CameraControl  : MonoBehaviour {
 		RaycastHit hit = new RaycastHit();
 		// Casts from the rig toward the camera. If geometry is within 5 units, the camera is
 		// pulled to 0.2 short of it; otherwise it sits at local z 5.
-		bool isCollided = Physics.Raycast(transform.position,(MainCamera.transform.position - transform.position) / Vector3.Distance(MainCamera.transform.position,transform.position),out hit,5,(int)CameraDebugRaycastMask.value);
+		bool isCollided = Physics.Raycast(transform.position,(MainCamera.transform.position - transform.position) / Vector3.Distance(MainCamera.transform.position,transform.position),out hit,5,CameraDebugRaycastMask.value);
 		if(isCollided)
 		{
 			float newOrigin = hit.distance - 0.2F;

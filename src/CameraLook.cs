@@ -40,10 +40,10 @@ public class CameraLook : MonoBehaviour {
 				Quaternion rotation = transform.localRotation;
 				// Scaling by fov/DefaultFOV slows turning when zoomed in. At fov 30 with default
 				// 60, turning is half speed.
-				rotation.eulerAngles = new Vector3(rotation.eulerAngles.x,rotation.eulerAngles.y + (Input.GetTouch(TouchCount - 1).deltaPosition.x * HandheldSensitivity * (((Camera)GetComponent<Camera>()).fov / DefaultFOV)),rotation.eulerAngles.z);
+				rotation.eulerAngles = new Vector3(rotation.eulerAngles.x,rotation.eulerAngles.y + (Input.GetTouch(TouchCount - 1).deltaPosition.x * HandheldSensitivity * (GetComponent<Camera>().fov / DefaultFOV)),rotation.eulerAngles.z);
 				transform.localRotation = rotation;
 				rotation = transform.localRotation;
-				rotation.eulerAngles = new Vector3(rotation.eulerAngles.x + ((-Input.GetTouch(TouchCount - 1).deltaPosition.y) * HandheldSensitivity * (((Camera)GetComponent<Camera>()).fov / DefaultFOV)),rotation.eulerAngles.y,rotation.eulerAngles.z);
+				rotation.eulerAngles = new Vector3(rotation.eulerAngles.x + ((-Input.GetTouch(TouchCount - 1).deltaPosition.y) * HandheldSensitivity * (GetComponent<Camera>().fov / DefaultFOV)),rotation.eulerAngles.y,rotation.eulerAngles.z);
 				transform.localRotation = rotation;
 			}
 			else
@@ -67,10 +67,10 @@ public class CameraLook : MonoBehaviour {
 			if(FOVDepends)
 			{
 				Quaternion rotation = transform.localRotation;
-				rotation.eulerAngles = new Vector3(rotation.eulerAngles.x,rotation.eulerAngles.y + (DeltaMousePosition.x * DesktopSensitivity * (((Camera)GetComponent<Camera>()).fov / DefaultFOV)),rotation.eulerAngles.z);
+				rotation.eulerAngles = new Vector3(rotation.eulerAngles.x,rotation.eulerAngles.y + (DeltaMousePosition.x * DesktopSensitivity * (GetComponent<Camera>().fov / DefaultFOV)),rotation.eulerAngles.z);
 				transform.localRotation = rotation;
 				rotation = transform.localRotation;
-				rotation.eulerAngles = new Vector3(rotation.eulerAngles.x + ((-DeltaMousePosition.y) * DesktopSensitivity * (((Camera)GetComponent<Camera>()).fov / DefaultFOV)),rotation.eulerAngles.y,rotation.eulerAngles.z);
+				rotation.eulerAngles = new Vector3(rotation.eulerAngles.x + ((-DeltaMousePosition.y) * DesktopSensitivity * (GetComponent<Camera>().fov / DefaultFOV)),rotation.eulerAngles.y,rotation.eulerAngles.z);
 				transform.localRotation = rotation;
 			}
 			else
