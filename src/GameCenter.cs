@@ -46,11 +46,11 @@ public class GameCenter : MonoBehaviour
 
     #region achievement management
 
-    static System.Action<IScore[]> callBackLeaderBoard;
+    static Action<IScore[]> callBackLeaderBoard;
 
-    static System.Action<IAchievementDescription[]> callBackAchievementDescription;
+    static Action<IAchievementDescription[]> callBackAchievementDescription;
 
-    static System.Action<IAchievement[]> callBackAchievement;
+    static Action<IAchievement[]> callBackAchievement;
 
     #endregion
 
@@ -78,7 +78,7 @@ public class GameCenter : MonoBehaviour
         }
         );
 		Debug.Log ("=====++++===== Opening Leader Board with id : "+leaderboardIDFull);
-		GameCenterPlatform.ShowLeaderboardUI (leaderboardIDFull, UnityEngine.SocialPlatforms.TimeScope.AllTime);
+		GameCenterPlatform.ShowLeaderboardUI (leaderboardIDFull, TimeScope.AllTime);
     }
 
     // upload point to game Center

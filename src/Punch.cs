@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityEngine.SceneManagement;
 using GameAnalyticsSDK;
 
 /// <summary>
@@ -281,9 +282,7 @@ public class Punch : MonoBehaviour
 		TryShowFullScreenNow();
 		GlobalValues.booltrue = true;
 
-		UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.
-		                                                   SceneManager.GetActiveScene().
-		                                                   name);
+		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 	}
 
 	private void ShowGameOverPanel()
@@ -313,7 +312,7 @@ public class Punch : MonoBehaviour
 		}
 
 		watchVideoEnable = true;
-		GoogleMobileAdsDemoScript.VideoDone -= new GoogleMobileAdsDemoScript.VideoWatched(videoAdWatched);
+		GoogleMobileAdsDemoScript.VideoDone -= videoAdWatched;
 	}
 
 	public void WatchVideo()
@@ -339,7 +338,7 @@ public class Punch : MonoBehaviour
 		{
 			Time.timeScale = 0f;
 
-			GoogleMobileAdsDemoScript.VideoDone += new GoogleMobileAdsDemoScript.VideoWatched(videoAdWatched);
+			GoogleMobileAdsDemoScript.VideoDone += videoAdWatched;
 			bool successfullyShown = Ads_Script.current.ShowRewardedVideoAd();
 
 			if (!successfullyShown)
