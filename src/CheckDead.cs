@@ -28,12 +28,11 @@ public class CheckDead : MonoBehaviour
                 sum.check1 = true;
                 if (sum.check2 && sum.check1)
                 {
-                    RobotType ss = sum.type;
                     // A robot whose isUp is false is not counted as down, even with both hands
                     // touching.
                     if (sum.isUp == true)
                     {
-                        GlobalValues.PlayerDownName = ss;
+                        GlobalValues.PlayerDownName = sum.type;
                         Debug.Log(" " + col.gameObject.name);
                         GlobalValues.ISGameOver = true;
                     }
@@ -47,10 +46,9 @@ public class CheckDead : MonoBehaviour
                 sum.check2 = true;
                 if (sum.check2 && sum.check1)
                 {
-                    RobotType ss = sum.type;
                     if (sum.isUp == true)
                     {
-                        GlobalValues.PlayerDownName = ss;
+                        GlobalValues.PlayerDownName = sum.type;
                         Debug.Log(" " + col.gameObject.name);
 
                         GlobalValues.ISGameOver = true;
@@ -65,8 +63,7 @@ public class CheckDead : MonoBehaviour
             {
                 if (col.gameObject.tag.Equals("PlayerDead"))
                 {
-                    RobotType ss = col.gameObject.GetComponentInParent<Sumo>().type;
-                    GlobalValues.PlayerDownName = ss;
+                    GlobalValues.PlayerDownName = col.gameObject.GetComponentInParent<Sumo>().type;
                     Debug.Log(" " + col.gameObject.name);
 
                     GlobalValues.ISGameOver = true;
@@ -77,8 +74,7 @@ public class CheckDead : MonoBehaviour
             {
                 if (col.gameObject.tag.Contains("Dead"))
                 {
-                    RobotType ss = col.gameObject.GetComponentInParent<Sumo>().type;
-                    GlobalValues.PlayerDownName = ss;
+                    GlobalValues.PlayerDownName = col.gameObject.GetComponentInParent<Sumo>().type;
                     Debug.Log(" " + col.gameObject.name);
 
                     GlobalValues.ISGameOver = true;

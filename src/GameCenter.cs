@@ -85,18 +85,16 @@ public class GameCenter : MonoBehaviour
     public static void uploadDataToGameCenter(long Best)
     {
 
-        var score = Best;
 		string iOS_LeaderboardID = Application.bundleIdentifier + leaderboardID;
 
 
-        bool authenticated = Social.localUser.authenticated;
-        if (authenticated)
+        if (Social.localUser.authenticated)
         {
-            Social.ReportScore(score, iOS_LeaderboardID, success =>
+            Social.ReportScore(Best, iOS_LeaderboardID, success =>
             {
                 if (success == true)
                 {
-                    Debug.Log("==iOS GC report score ok: " + score + "\n");
+                    Debug.Log("==iOS GC report score ok: " + Best + "\n");
                 }
                 else
                 {

@@ -384,8 +384,6 @@ public class MostUsedMethod : MonoBehaviour
 					                  Application.persistentDataPath,
 					                  DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png"
 				                  );
-				File.WriteAllBytes(filename, texture.EncodeToPNG());
-
 				File.WriteAllBytes(filename, bytes);
 
 				AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
@@ -417,7 +415,7 @@ public class MostUsedMethod : MonoBehaviour
 				intentObject.Call<AndroidJavaObject>(
 					"putExtra",
 					intentClass.GetStatic<string>("EXTRA_TEXT"),
-					string.Empty + message + "\n" + url
+					message + "\n" + url
 				);
 
 				intentObject.Call<AndroidJavaObject>(
@@ -454,8 +452,6 @@ public class MostUsedMethod : MonoBehaviour
 					intentClass.GetStatic<string>("ACTION_SEND")
 				);
 
-				AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-
 				intentObject.Call<AndroidJavaObject>(
 					"setType",
 					"text/plain"
@@ -464,18 +460,13 @@ public class MostUsedMethod : MonoBehaviour
 				intentObject.Call<AndroidJavaObject>(
 					"putExtra",
 					intentClass.GetStatic<string>("EXTRA_TEXT"),
-					string.Empty + message + "\n" + url
+					message + "\n" + url
 				);
 
 				intentObject.Call<AndroidJavaObject>(
 					"putExtra",
 					intentClass.GetStatic<string>("EXTRA_SUBJECT"),
 					"SUBJECT"
-				);
-
-				intentObject.Call<AndroidJavaObject>(
-					"setType",
-					"text/plain"
 				);
 
 				AndroidJavaClass unity = new AndroidJavaClass(
@@ -503,8 +494,6 @@ public class MostUsedMethod : MonoBehaviour
 					intentClass.GetStatic<string>("ACTION_SEND")
 				);
 
-				AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-
 				intentObject.Call<AndroidJavaObject>(
 					"setType",
 					"text/plain"
@@ -513,18 +502,13 @@ public class MostUsedMethod : MonoBehaviour
 				intentObject.Call<AndroidJavaObject>(
 					"putExtra",
 					intentClass.GetStatic<string>("EXTRA_TEXT"),
-					string.Empty + message + "\n" + url
+					message + "\n" + url
 				);
 
 				intentObject.Call<AndroidJavaObject>(
 					"putExtra",
 					intentClass.GetStatic<string>("EXTRA_SUBJECT"),
 					"SUBJECT"
-				);
-
-				intentObject.Call<AndroidJavaObject>(
-					"setType",
-					"text/plain"
 				);
 
 				AndroidJavaClass unity = new AndroidJavaClass(

@@ -153,8 +153,8 @@ public class Punch : MonoBehaviour
 			// ends it and 2-2 plays another round.
 			if (GlobalValues.redScore >= maxLimit || GlobalValues.blueScore >= maxLimit)
 			{
-				redScore1.text = GlobalValues.redScore + string.Empty;
-				blueScore1.text = GlobalValues.blueScore + string.Empty;
+				redScore1.text = GlobalValues.redScore.ToString();
+				blueScore1.text = GlobalValues.blueScore.ToString();
 
 				GlobalValues.number_of_tries++;
 
@@ -237,8 +237,8 @@ public class Punch : MonoBehaviour
 			{
 				// Below the limit: show the score and reload the scene one second later for the
 				// next round.
-				redScore.text = GlobalValues.redScore + string.Empty;
-				blueScore.text = GlobalValues.blueScore + string.Empty;
+				redScore.text = GlobalValues.redScore.ToString();
+				blueScore.text = GlobalValues.blueScore.ToString();
 				scorePanel.SetActive(true);
 				Invoke("SelfRestartGame", 1f);			
 			}

@@ -20,7 +20,6 @@ public class checkStatus : MonoBehaviour
 		if (gameObject.name.Equals("Bottom") && !GlobalValues.ISGameOver)
 		{
 			RaycastHit hit;
-			hit = new RaycastHit();
 
 			if (Physics.Raycast(transform.position, -1 * transform.up, out hit, 2, Mask))
 			{
