@@ -69,7 +69,7 @@ public class AIBrain : MonoBehaviour {
 	{
 		RaycastHit hit = new RaycastHit();
 		bool isCollided = Physics.Raycast(transform.position, transform.forward, out hit, 5,Mask.value);
-		RaycastReturn rTrue = new RaycastReturn();
+		RaycastReturn result = new RaycastReturn();
 
 
 		if(!isCollided)
@@ -80,38 +80,38 @@ public class AIBrain : MonoBehaviour {
 				isCollided = Physics.Raycast(hand2.position, hand2.forward, out hit, 5,Mask.value);
 				if(!isCollided)
 				{
-					rTrue.isCollided = false;
-					rTrue.sPOS = Vector3.zero;
-					rTrue.ePOS = Vector3.zero;
-					rTrue.isLeft = true;
-					rTrue.isRight = false;
+					result.isCollided = false;
+					result.sPOS = Vector3.zero;
+					result.ePOS = Vector3.zero;
+					result.isLeft = true;
+					result.isRight = false;
 				}
 				else
 				{
-					rTrue.isCollided = true;
-					rTrue.sPOS = hand2.position;
-					rTrue.ePOS = hit.transform.position;
-					rTrue.isLeft = false;
-					rTrue.isRight = true;
+					result.isCollided = true;
+					result.sPOS = hand2.position;
+					result.ePOS = hit.transform.position;
+					result.isLeft = false;
+					result.isRight = true;
 				}
 			}
 			else
 			{
-				rTrue.isCollided = true;
-				rTrue.sPOS = hand1.position;
-				rTrue.ePOS = hit.transform.position;
-				rTrue.isLeft = false;
-				rTrue.isRight = false;
+				result.isCollided = true;
+				result.sPOS = hand1.position;
+				result.ePOS = hit.transform.position;
+				result.isLeft = false;
+				result.isRight = false;
 			}
 		}
 		else
 		{
-			rTrue.isCollided = true;
-			rTrue.sPOS = transform.position;
-			rTrue.ePOS = hit.transform.position;
+			result.isCollided = true;
+			result.sPOS = transform.position;
+			result.ePOS = hit.transform.position;
 		}
 
-		return rTrue;
+		return result;
 	}
 
 	/// <summary>
@@ -123,16 +123,16 @@ public class AIBrain : MonoBehaviour {
 		{
 			punchTimer = Random.Range(0,MaxTimeBetweenPunches);
 
-			RaycastReturn rTrue = CheckHit();
-			if(rTrue.isCollided)
+			RaycastReturn result = CheckHit();
+			if(result.isCollided)
 			{
-				Debug.DrawLine(rTrue.sPOS,rTrue.ePOS,Color.green,Time.deltaTime,false);
-				if(rTrue.isLeft)
+				Debug.DrawLine(result.sPOS,result.ePOS,Color.green,Time.deltaTime,false);
+				if(result.isLeft)
 				{
 					lastShot = -1;
 					control.LeftPunch();
 				}
-				else if(rTrue.isRight)
+				else if(result.isRight)
 				{
 					lastShot = 1;
 					control.RightPunch();

@@ -13,7 +13,7 @@ public class GlobalValues : MonoBehaviour
     /// Set by CheckDead on the first losing contact, cleared by GamePlay.Awake.
     /// </summary>
     public static bool ISGameOver = false;
-    public static bool booltrue = true;
+    public static bool canShowTwoNilAd = true;
     public static bool isAdsOn = true;
 
     //************** RobotType

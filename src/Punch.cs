@@ -107,14 +107,14 @@ public class Punch : MonoBehaviour
 				Time.timeScale = 0.3f;
 			}		
 
-			// A 2-0 score for either side shows one full-screen ad with time stopped. booltrue
+			// A 2-0 score for either side shows one full-screen ad with time stopped. canShowTwoNilAd
 			// blocks a repeat until SelfRestartGame sets it again.
-			if (((GlobalValues.redScore == 2 && GlobalValues.blueScore == 0 && GlobalValues.booltrue || GlobalValues.redScore == 0 && GlobalValues.blueScore == 2 && GlobalValues.booltrue)))
+			if (((GlobalValues.redScore == 2 && GlobalValues.blueScore == 0 && GlobalValues.canShowTwoNilAd || GlobalValues.redScore == 0 && GlobalValues.blueScore == 2 && GlobalValues.canShowTwoNilAd)))
 			{
 				Ads_Script.RestartAds = true;
 				Time.timeScale = 0;
 				Ads_Script.current.ShowFullScreenAd();
-				GlobalValues.booltrue = false;
+				GlobalValues.canShowTwoNilAd = false;
 				}
 
 			if (GlobalValues.singleModeWorking)
@@ -275,12 +275,12 @@ public class Punch : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reloading the active scene starts the next round. booltrue re-arms the 2-0 ad.
+	/// Reloading the active scene starts the next round. canShowTwoNilAd re-arms the 2-0 ad.
 	/// </summary>
 	public void SelfRestartGame()
 	{
 		TryShowFullScreenNow();
-		GlobalValues.booltrue = true;
+		GlobalValues.canShowTwoNilAd = true;
 
 		SceneManager.LoadScene(SceneManager.GetActiveScene().name);
 	}
