@@ -7,8 +7,8 @@ using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 
 /// <summary>
-/// The host's part of the player: starts a scene, passes a user's commands in (shared/DESIGN.md,
-/// "The example") and runs the frames, 60 a second.
+/// The host's part of the player: starts a scene, passes a user's commands in and runs the frames,
+/// 60 a second.
 /// </summary>
 public static class Host
 {

@@ -3,13 +3,13 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The fight's jobs B1-B4 (shared/JOBS.md) and the AI's hand choice and the win and loss branches.</summary>
+/// <summary>The fight's jobs and the AI's hand choice and the win and loss branches.</summary>
 public class BoxingTests
 {
 	static Rigidbody Hand(string path) { return Play.Get<Rigidbody>(path); }
 
 	[Fact]
-	public void B1_PunchesStartAfterControlAndSpendTheStoredForce()
+	public void PunchesStartAfterControlAndSpendTheStoredForce()
 	{
 		Play.Start("Boxing");
 		Boxer boxer = Play.Get<Boxer>("Boxer");
@@ -32,7 +32,7 @@ public class BoxingTests
 	}
 
 	[Fact]
-	public void B2_OpponentPunchesWhenItsRayFindsTheBoxer()
+	public void OpponentPunchesWhenItsRayFindsTheBoxer()
 	{
 		Play.Start("Boxing");
 		Assert.NotEqual(new Color(0.72156862745098f, 0.54901960784314f, 0.16862745098039f).ToString(), Play.Get<Renderer>("Opponent").material.color.ToString());
@@ -53,7 +53,7 @@ public class BoxingTests
 	}
 
 	[Fact]
-	public void B3_DisqualifiedBoxerLosesAndTheMenuLoads()
+	public void DisqualifiedBoxerLosesAndTheMenuLoads()
 	{
 		Play.Start("Boxing");
 		Assert.Equal(1, PlayerPrefs.GetInt("Losses"));
@@ -78,7 +78,7 @@ public class BoxingTests
 	}
 
 	[Fact]
-	public void B4_CameraLimbsGroundAndOwnColliders()
+	public void CameraLimbsGroundAndOwnColliders()
 	{
 		Play.Start("Boxing");
 		GroundCheck feet = Play.Get<GroundCheck>("Boxer/Feet");

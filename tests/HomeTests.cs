@@ -4,13 +4,13 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The home menu's jobs M1-M12 (shared/JOBS.md) and the unlock rules they rest on.</summary>
+/// <summary>The home menu's jobs and the unlock rules they rest on.</summary>
 public class HomeTests
 {
 	static HomeScript Home { get { return Play.Get<HomeScript>("HomeScript"); } }
 
 	[Fact]
-	public void M1_StartMakesAdsAndSoundOnceShowsStoredCoinsAndQuitsOnEscape()
+	public void StartMakesAdsAndSoundOnceShowsStoredCoinsAndQuitsOnEscape()
 	{
 		Play.Start(prefs: "totallCoins=120 sound=0");
 		Assert.Equal("120", Play.Get<Text>("coinsTextCounter").text);
@@ -30,7 +30,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void M2_PlayOpensModePanelAndBackClearsTicks()
+	public void PlayOpensModePanelAndBackClearsTicks()
 	{
 		Play.Start();
 		Play.Run("click HomeScript playButton");
@@ -45,7 +45,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void M3_SinglePlayerGetsRandomCpuFaceAndFreeCharacterGoesOnToArena()
+	public void SinglePlayerGetsRandomCpuFaceAndFreeCharacterGoesOnToArena()
 	{
 		Play.Start();
 		Play.Run("click HomeScript playButton", "click HomeScript SingleMode");
@@ -85,7 +85,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void M4_BothPickersTickedOpenArenaPanel()
+	public void BothPickersTickedOpenArenaPanel()
 	{
 		Play.Start();
 		Play.Run("click HomeScript playButton", "click HomeScript VsMode", "click HomeScript doubleModeSecletion 0",
@@ -104,7 +104,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void M5_AgreeingUnlocksByRatingOrCoins()
+	public void AgreeingUnlocksByRatingOrCoins()
 	{
 		Play.Start(prefs: "totallCoins=250");
 		string output = Play.Run("click HomeScript playButton", "click HomeScript SingleMode", "swipe SinglePicker 2",
@@ -140,7 +140,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void M6_UnlockedArenaLoadsTheMatchWithScoresCleared()
+	public void UnlockedArenaLoadsTheMatchWithScoresCleared()
 	{
 		Play.Start(prefs: "totallCoins=500");
 		GlobalValues.redScore = 2;
@@ -191,7 +191,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void M7_RewardedVideosPayFiftyCoinsAndTheyAreKept()
+	public void RewardedVideosPayFiftyCoinsAndTheyAreKept()
 	{
 		Play.Start();
 		string output = Play.Run("click HomeScript watchVideoAd", "click HomeScript showVideoAds");
@@ -208,7 +208,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void M8_SoundSwitchMutesMusicShowsOverlayAndIsStored()
+	public void SoundSwitchMutesMusicShowsOverlayAndIsStored()
 	{
 		Play.Start();
 		AudioSource music = Play.Get<AudioSource>("Sound");
@@ -224,7 +224,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void M9_StorePanelOpensClosesAndPlaysTheClick()
+	public void StorePanelOpensClosesAndPlaysTheClick()
 	{
 		Play.Start();
 		Play.Run("click HomeScript onRemoveAds");
@@ -243,7 +243,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void M10_LockOverlaysHiddenForUnlockedItems()
+	public void LockOverlaysHiddenForUnlockedItems()
 	{
 		Play.Start(prefs: "likeUs=1 character-7=1 likeArena=1 areena-4=1");
 		foreach (string picker in new[] { "SinglePicker", "LeftPicker", "RightPicker" })
@@ -258,7 +258,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void M11_GameCenterSignsInAndListsReportedScores()
+	public void GameCenterSignsInAndListsReportedScores()
 	{
 		Play.Start();
 		Assert.True(Social.localUser.authenticated);
@@ -269,7 +269,7 @@ public class HomeTests
 	}
 
 	[Fact]
-	public void M12_MenuCameraFollowsTargetsTurnsWithMouseAndPullsIn()
+	public void MenuCameraFollowsTargetsTurnsWithMouseAndPullsIn()
 	{
 		Play.Start();
 		CameraControl rig = Play.Get<CameraControl>("MenuCamera");

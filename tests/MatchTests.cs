@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The match's jobs G1-G7 (shared/JOBS.md), reached from the menu, and the falling and round-end rules.</summary>
+/// <summary>The match's jobs, reached from the menu, and the falling and round-end rules.</summary>
 public class MatchTests
 {
 	static Punch Punch { get { return Play.Get<Punch>("GamePlay"); } }
@@ -18,7 +18,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G1_SceneShowsChosenArenaSkinsLabelsAndView()
+	public void SceneShowsChosenArenaSkinsLabelsAndView()
 	{
 		Play.Start();
 		Play.Run("click HomeScript playButton", "click HomeScript VsMode", "swipe LeftPicker 1", "click HomeScript doubleModeSecletion 0",
@@ -39,7 +39,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G2_ActionButtonDrivesArmMotors()
+	public void ActionButtonDrivesArmMotors()
 	{
 		Play.ToMatch(false);
 		HingeJoint[] left = Host.Find("Player1").GetComponents<HingeJoint>(), right = Host.Find("Player2").GetComponents<HingeJoint>();
@@ -63,7 +63,7 @@ public class MatchTests
 	[InlineData(true, "touch Player1/Head Ground")]
 	[InlineData(false, "touch Player1/RightHand Edge")]
 	[InlineData(true, "touch Player1/Head Edge")]
-	public void G3_Falling(bool down, params string[] commands)
+	public void Falling(bool down, params string[] commands)
 	{
 		Play.ToMatch(true);
 		foreach (string command in commands) Play.Run(command, "wait 0.05");
@@ -77,7 +77,7 @@ public class MatchTests
 	[InlineData(true, "Player1", "Opponent Scrored!")]
 	[InlineData(false, "Player2", "Player1 Scored!")]
 	[InlineData(false, "Player1", "Player2 Scrored!")]
-	public void G4_RoundEndScoresTheOtherSideAndReloads(bool single, string robot, string text)
+	public void RoundEndScoresTheOtherSideAndReloads(bool single, string robot, string text)
 	{
 		Play.ToMatch(single);
 		Play.Fall(robot);
@@ -94,7 +94,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G5_SinglePlayerWinPaysCoinsAndEndsAtThree()
+	public void SinglePlayerWinPaysCoinsAndEndsAtThree()
 	{
 		Play.ToMatch(true);
 		string output = Lose("Player2", 2);
@@ -127,7 +127,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G6_ThreeNilLossOffersVideoThatRaisesTheLimit()
+	public void ThreeNilLossOffersVideoThatRaisesTheLimit()
 	{
 		Play.ToMatch(true);
 		Lose("Player1", 3);
@@ -160,7 +160,7 @@ public class MatchTests
 	}
 
 	[Fact]
-	public void G7_PauseResumeLinksRestartAndHome()
+	public void PauseResumeLinksRestartAndHome()
 	{
 		Play.ToMatch(true);
 		Play.Run("click GamePlay Pause");

@@ -3,11 +3,11 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Links, sharing, the rate and ads rules, sound and settings: jobs S1-S5 (shared/JOBS.md).</summary>
+/// <summary>Links, sharing, the rate and ads rules, sound and settings.</summary>
 public class ServicesTests
 {
 	[Fact]
-	public void S1_RateButtonOpensTheStoreAppWhenInstalled()
+	public void RateButtonOpensTheStoreAppWhenInstalled()
 	{
 		Play.ToMatch(true, packages: "com.example.other, com.android.vending");
 		Assert.Contains("OpenURL market://details?id=com.example.sumo", Play.Run("click GamePlay RateUs"));
@@ -36,7 +36,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void S2_ShareSendsTextAndTheScreenshotWhenTaken()
+	public void ShareSendsTextAndTheScreenshotWhenTaken()
 	{
 		Play.Start();
 		string text = Play.Run("click HomeScript shareUs", "wait 0.4");
@@ -51,7 +51,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void S3_RatePromptRemoveAdsButtonAndAdIds()
+	public void RatePromptRemoveAdsButtonAndAdIds()
 	{
 		Play.Start();
 		MostUsedMethod m = MostUsedMethod.Instance;
@@ -70,7 +70,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void S4_SoundManagerReusesOneEffectSourceAndMutesAll()
+	public void SoundManagerReusesOneEffectSourceAndMutesAll()
 	{
 		Play.Start();
 		SoundManager sound = SoundManager.current;
@@ -95,7 +95,7 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void S5_StoredSettingsReadBackAfterARestart()
+	public void StoredSettingsReadBackAfterARestart()
 	{
 		Play.Start();
 		Assert.Equal(0, GlobalValues.RemoveAds);
